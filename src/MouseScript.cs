@@ -47,7 +47,7 @@ public class MouseScript : MonoBehaviour {
     /// The cats are started before startMove is set, but their own movement only begins after the
     /// staggered delays in Cats.
     /// </summary>
-    void MouseMove() {
+    public void MouseMove() {
         audioSource.PlayOneShot(woopwoopaudio, 0.5f);
         startPos = transform.position;
         startTime = Time.time;
@@ -55,7 +55,7 @@ public class MouseScript : MonoBehaviour {
         startMove = true;
     }
 
-    void MouseStay() {
+    public void MouseStay() {
         // Arrows off the screen
         arrowUp.transform.position = new Vector3 (5, 0, -1);
         arrowDown.transform.position = new Vector3 (5, 0, -1);
