@@ -14,9 +14,9 @@ public class BorderDistance : MonoBehaviour
 	    minDistanceS = screenPos.x;
 	    screenWidth = Screen.width;
 	    screenDistance = screenWidth - minDistanceS;
-        // Both inner branches give screenDistance, so this returns the smaller of the distance to
-        // the left and right edges, in pixels. Uses this object's position; obj is not read.
-        return minDistanceS <= screenDistance ? minDistanceS >= screenDistance ? screenDistance : screenDistance : minDistanceS;
+        // The smaller of the distances to the left and right edges, in pixels. Uses this object's
+        // position; obj is not read.
+        return minDistanceS <= screenDistance ? minDistanceS : screenDistance;
     }
 
     public float distanceY(GameObject obj)
@@ -31,6 +31,6 @@ public class BorderDistance : MonoBehaviour
 	    screenHeight = Screen.height;
 	    screenDistance = screenHeight - minDistanceS;
         // Same as distanceX, against the bottom and top edges.
-        return minDistanceS <= screenDistance ? minDistanceS >= screenDistance ? screenDistance : screenDistance : minDistanceS;
+        return minDistanceS <= screenDistance ? minDistanceS : screenDistance;
     }
 }

@@ -48,6 +48,7 @@ public class Controls : MonoBehaviour
         mouseTurn = false;
         attackTurn = false;
         gameOver = false;
+        GameValues.win = false;
         isMoving = false;
         if (GameValues.mute == false) soundSwitch.isOn = true;
         else soundSwitch.isOn = false;

@@ -49,6 +49,8 @@ public class ScreenFader : MonoBehaviour {
     }
 
     public void EndScene() {
+        // Ending stops a fade-in still running, so the two fades do not hold the screen half dark.
+        sceneStarting = false;
         GetComponent<GUITexture>().enabled = true;
         FadeToBlack();
         // The last 5 percent of darkness is skipped, and the next scene loads from 0.95 alpha.

@@ -113,10 +113,10 @@ public class TitleTests
     }
 
     [Fact]
-    public void PlayFadesToBlackThenLoadsTheGame()
+    public void PlayFadesToBlackThenLoadsTheGameEvenDuringTheFadeIn()
     {
         Session session = new Session();
-        string halfway = session.Do("press Start", "wait 3", "press Play", "wait 1", "show");
+        string halfway = session.Do("press Start", "wait 0.5", "press Play", "wait 1", "show");
         Assert.DoesNotContain("scene 1", halfway);
         Assert.InRange(Fader(halfway), 0.3f, 0.95f);
         string game = session.Do("wait 1.5", "show");

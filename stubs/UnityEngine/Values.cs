@@ -64,8 +64,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 v && x == v.x && y == v.y && z == v.z;
 
         public override int GetHashCode() => HashCode.Combine(x, y, z);
-
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
     }
 
     public struct Quaternion
