@@ -74,7 +74,7 @@ public class Game
         return false;
     }
 
-    static T Find<T>() where T : Component
+    public static T Find<T>() where T : Component
     {
         foreach (GameObject go in Engine.Objects)
             if (go.activeInHierarchy && go.GetComponent<T>() is T found) return found;

@@ -171,26 +171,13 @@ public static class Scenes
         cheese.AddComponent<PositionCheese>();
         mouseScript.cheese = maze.cheese = cheese;
 
-        GameObject fraidy = Cat("Fraidy", 3);
-        FraidyScript fraidyScript = fraidy.AddComponent<FraidyScript>();
-        fraidyScript.mouse = mouse;
-        fraidyScript.nextTile = Make("FraidyNext");
-        GameObject kitty = Cat("Kitty", 2.5f);
-        KittyScript kittyScript = kitty.AddComponent<KittyScript>();
-        kittyScript.mouse = mouse;
-        kittyScript.nextTile = Make("KittyNext");
-        GameObject katty = Cat("Katty", 2);
+        GameObject fraidy = Cat("Fraidy", 3, typeof(FraidyScript), mouse);
+        GameObject kitty = Cat("Kitty", 2.5f, typeof(KittyScript), mouse);
+        GameObject katty = Cat("Katty", 2, typeof(KattyScript), mouse);
         katty.AddComponent<Animator>();
-        KattyScript kattyScript = katty.AddComponent<KattyScript>();
-        kattyScript.mouse = mouse;
-        kattyScript.nextTile = Make("KattyNext");
-        GameObject dizzy = Cat("Dizzy", 1.5f);
-        DizzyScript dizzyScript = dizzy.AddComponent<DizzyScript>();
-        dizzyScript.mouse = mouse;
-        dizzyScript.nextTile = Make("DizzyNext");
-        GameObject lazzy = Cat("Lazzy", 1);
-        LazzyScriptteste lazzyScript = lazzy.AddComponent<LazzyScriptteste>();
-        lazzyScript.mouse = mouse;
+        GameObject dizzy = Cat("Dizzy", 1.5f, typeof(DizzyScript), mouse);
+        GameObject lazzy = Cat("Lazzy", 1, typeof(LazzyScriptteste), mouse);
+        LazzyScriptteste lazzyScript = lazzy.GetComponent<LazzyScriptteste>();
         lazzyScript.anim = lazzy.AddComponent<Animator>();
         lazzyScript.audioSource = lazzy.AddComponent<AudioSource>();
         lazzyScript.meowaudio = new AudioClip("meow", 0.6f);
@@ -277,13 +264,17 @@ public static class Scenes
         maze.cheesePiece = piece;
     }
 
-    /// <summary>A cat parked at its own place off the board, right of it.</summary>
-    static GameObject Cat(string name, float y)
+    /// <summary>A cat parked at its own place off the board, right of it, with its script, its
+    /// mouse and, but for Lazzy, its next-tile marker.</summary>
+    static GameObject Cat(string name, float y, Type script, GameObject mouse)
     {
         GameObject cat = Make(name, tag: "Cat", x: 3.5f, y: y);
         Blank(cat, 0.64f);
         Box(cat, 0.2f);
         cat.AddComponent<FollowTile>();
+        Component behaviour = cat.AddComponent(script);
+        script.GetField("mouse").SetValue(behaviour, mouse);
+        script.GetField("nextTile")?.SetValue(behaviour, Make(name + "Next"));
         return cat;
     }
 

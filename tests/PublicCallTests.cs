@@ -76,7 +76,7 @@ public class PublicCallTests
     {
         Session session = new Session();
         session.Do("press Start");
-        Session.Find<TitleScreen>().PlayButton();
+        Game.Find<TitleScreen>().PlayButton();
         Assert.Contains("scene 1", session.Do("wait 0.1"));
     }
 }

@@ -34,13 +34,6 @@ class Session
     public string Play(int difficulty = 4, bool modeB = false)
         => Do("press Start", "press Difficulty" + (difficulty + 1), modeB ? "press ButtonB" : "press ButtonA", "wait 3", "press Play", "wait 2.5");
 
-    public static T Find<T>() where T : Component
-    {
-        foreach (GameObject go in Engine.Objects)
-            if (go.GetComponent<T>() is T found) return found;
-        return null;
-    }
-
     public static GameObject Named(string name)
     {
         foreach (GameObject go in Engine.Objects)

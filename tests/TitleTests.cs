@@ -27,7 +27,7 @@ public class TitleTests
         Assert.InRange(Fader(opening), 0.9f, 1);
         Assert.Contains("StartText: " + start, Lines(opening));
         Assert.Contains("SoundSwitch on", Lines(opening));
-        Material background = Session.Find<ScrollingBackground>().GetComponent<Renderer>().material;
+        Material background = Game.Find<ScrollingBackground>().GetComponent<Renderer>().material;
         float offset = background.mainTextureOffset.x;
 
         Assert.DoesNotContain("fader", session.Do("wait 3", "show"));
