@@ -94,7 +94,7 @@ public class TitleTests
     }
 
     [Fact]
-    public void SoundSwitchMutesUntilItIsPressedAgainInTheGame()
+    public void SoundSwitchMutesOnTheTitleAndInTheGame()
     {
         Session session = new Session();
         Assert.Contains("SoundSwitch off", Lines(session.Do("press SoundSwitch", "show")));
@@ -110,6 +110,7 @@ public class TitleTests
         Assert.DoesNotContain("sound", session.Do(far, "wait 1"));
         Assert.Contains("SoundSwitch on", Lines(session.Do("press SoundSwitch", "show")));
         Assert.Contains("sound bzzbzz", session.Do(far));
+        Assert.DoesNotContain("sound", session.Do("wait 1", "press SoundSwitch", far));
     }
 
     [Fact]
