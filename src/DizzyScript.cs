@@ -91,8 +91,9 @@ public class DizzyScript : MonoBehaviour
 			RaycastHit2D hit = new RaycastHit2D();
 			if (pathUp == true) {
 				// The ray starts 0.33 units out, about half a tile, so it hits the neighbouring
-				// tile and not the one under the cat.
-				hit = Physics2D.Raycast (new Vector2 (transform.position.x, transform.position.y + 0.33f), new Vector2 (0, 0.1f));
+				// tile and not the one under the cat; only layer 10, the tiles', is hit, so a cat
+				// or the mouse there does not hide the tile.
+				hit = Physics2D.Raycast (new Vector2 (transform.position.x, transform.position.y + 0.33f), new Vector2 (0, 0.1f), Mathf.Infinity, 1 << 10);
 				if (hit.collider != null) {
 					if (hit.collider.tag == "Tile") {
 						// A random score makes the choice among open tiles random; cheese tiles
@@ -107,7 +108,7 @@ public class DizzyScript : MonoBehaviour
 			} else
 				distUp = 10;
 			if (pathDown == true) {
-				hit = Physics2D.Raycast (new Vector2 (transform.position.x, transform.position.y - 0.33f), new Vector2 (0, -0.1f));
+				hit = Physics2D.Raycast (new Vector2 (transform.position.x, transform.position.y - 0.33f), new Vector2 (0, -0.1f), Mathf.Infinity, 1 << 10);
 				if (hit.collider != null) {
 					if (hit.collider.tag == "Tile") {
 						if (hit.collider.GetComponent<TileValues> ().cheese == false)
@@ -120,7 +121,7 @@ public class DizzyScript : MonoBehaviour
 			} else
 				distDown = 10;
 			if (pathLeft == true) {
-				hit = Physics2D.Raycast (new Vector2 (transform.position.x - 0.33f, transform.position.y), new Vector2 (-0.1f, 0));
+				hit = Physics2D.Raycast (new Vector2 (transform.position.x - 0.33f, transform.position.y), new Vector2 (-0.1f, 0), Mathf.Infinity, 1 << 10);
 				if (hit.collider != null) {
 					if (hit.collider.tag == "Tile") {
 						if (hit.collider.GetComponent<TileValues> ().cheese == false)
@@ -133,7 +134,7 @@ public class DizzyScript : MonoBehaviour
 			} else
 				distLeft = 10;
 			if (pathRight == true) {
-				hit = Physics2D.Raycast (new Vector2 (transform.position.x + 0.33f, transform.position.y), new Vector2 (0.1f, 0));
+				hit = Physics2D.Raycast (new Vector2 (transform.position.x + 0.33f, transform.position.y), new Vector2 (0.1f, 0), Mathf.Infinity, 1 << 10);
 				if (hit.collider != null) {
 					if (hit.collider.tag == "Tile") {
 						if (hit.collider.GetComponent<TileValues> ().cheese == false)

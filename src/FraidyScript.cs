@@ -187,7 +187,7 @@ public class FraidyScript : MonoBehaviour
 
 			// The ray starts 0.33 units out, about half a tile, so it begins past the cat's own
 			// tile and hits the neighbour first.
-			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + (33f/100)), new Vector2(0, 1f/10));
+			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + (33f/100)), new Vector2(0, 1f/10), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -217,7 +217,7 @@ public class FraidyScript : MonoBehaviour
 
 		if ( pathDown == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - (33f/100)), new Vector2(0, -1f/10));
+			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - (33f/100)), new Vector2(0, -1f/10), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -244,7 +244,7 @@ public class FraidyScript : MonoBehaviour
 
 		if ( pathLeft == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x - (33f/100), transform.position.y), new Vector2(-1f/10, 0));
+			hit = Physics2D.Raycast(new Vector2(transform.position.x - (33f/100), transform.position.y), new Vector2(-1f/10, 0), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -271,7 +271,7 @@ public class FraidyScript : MonoBehaviour
 
 		if ( pathRight == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x + (33f/100), transform.position.y), new Vector2(1f/10, 0));
+			hit = Physics2D.Raycast(new Vector2(transform.position.x + (33f/100), transform.position.y), new Vector2(1f/10, 0), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 

@@ -186,8 +186,9 @@ public class Iris : MonoBehaviour
             else { 
 
                 startOpen = false; 
-                // This sets the position in screen pixels, not world units.
-                transform.position = new Vector2( Screen.width / 2, Screen.height / 2) ;
+                // The screen's centre in pixels, turned into world units, so the open iris sits in
+                // the middle of the view.
+                transform.position = (Vector2)Camera.main.ScreenToWorldPoint( new Vector2( Screen.width / 2, Screen.height / 2) );
 
             }
 

@@ -170,10 +170,13 @@ public class KattyScript : MonoBehaviour
 		if (pathUp == flag)
 		{
 			// The ray starts 0.33 units out, roughly half a tile, so it clears the cat's own tile
-			// and hits the neighbour.
+			// and hits the neighbour; only layer 10, the tiles', is hit, so a cat or the mouse
+			// there does not hide the tile.
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y + 0.33f),
-				new Vector2(0f, 0.1f)
+				new Vector2(0f, 0.1f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -203,7 +206,9 @@ public class KattyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y - 0.33f),
-				new Vector2(0f, -0.1f)
+				new Vector2(0f, -0.1f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -232,7 +237,9 @@ public class KattyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x - 0.33f, transform.position.y),
-				new Vector2(-0.1f, 0f)
+				new Vector2(-0.1f, 0f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -261,7 +268,9 @@ public class KattyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x + 0.33f, transform.position.y),
-				new Vector2(0.1f, 0f)
+				new Vector2(0.1f, 0f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{

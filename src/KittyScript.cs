@@ -167,10 +167,13 @@ public class KittyScript : MonoBehaviour
 		RaycastHit2D raycastHit2D = default(RaycastHit2D);
 		if (pathUp == flag)
 		{
-			// Starting the ray 0.33 out skips the cat's own tile so the neighbour is hit.
+			// Starting the ray 0.33 out skips the cat's own tile so the neighbour is hit; only
+			// layer 10, the tiles', is hit, so a cat or the mouse there does not hide the tile.
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y + 0.33f),
-				new Vector2(0f, 0.1f)
+				new Vector2(0f, 0.1f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -200,7 +203,9 @@ public class KittyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y - 0.33f),
-				new Vector2(0f, -0.1f)
+				new Vector2(0f, -0.1f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -229,7 +234,9 @@ public class KittyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x - 0.33f, transform.position.y),
-				new Vector2(-0.1f, 0f)
+				new Vector2(-0.1f, 0f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{
@@ -258,7 +265,9 @@ public class KittyScript : MonoBehaviour
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x + 0.33f, transform.position.y),
-				new Vector2(0.1f, 0f)
+				new Vector2(0.1f, 0f),
+				Mathf.Infinity,
+				1 << 10
 			);
 			if (raycastHit2D.collider != null)
 			{

@@ -274,6 +274,7 @@ public class GameTests
         Assert.InRange(iris.localScale.x, 0.4f, 0.6f);
         session.Do("wait 0.6");
         Assert.Equal(1, iris.localScale.x);
+        Assert.Equal(0, Vector2.Distance(iris.position, Camera.main.transform.position), 3);
 
         session.Do("key c", "wait 0.5");
         Assert.InRange(iris.localScale.x, 0.4f, 0.6f);
