@@ -13,8 +13,8 @@ public class LazzyScript : MonoBehaviour
 	public bool pathDown;
 	public bool pathRight;
 	public bool pathLeft;
-	private object startPos;
-	private object endPos;
+	private Vector3 startPos;
+	private Vector3 endPos;
 	private float startTime;
 	private bool startMove;
 	public AudioSource audioSource;
@@ -106,15 +106,15 @@ public class LazzyScript : MonoBehaviour
 				audioSource.PlayOneShot(meowaudio, 1f);
 				end = true;
 			}
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(transform.position, endPos))
+			if (transform.position != endPos)
 			{
 				// Factor 4 finishes the lunge in a quarter second; endPos follows the mouse so the
 				// cat ends on its current spot.
 				float t = (Time.time - startTime) * 4f;
 				endPos = mouse.transform.position;
 				transform.position = Vector3.Lerp(
-					(Vector3)startPos,
-					(Vector3)endPos,
+					startPos,
+					endPos,
 					t
 				);
 			}

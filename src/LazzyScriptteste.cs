@@ -8,8 +8,8 @@ public class LazzyScriptteste : MonoBehaviour {
 	public GameObject mouse;
 	public bool pathUp,pathDown,pathRight,pathLeft;
 	public Animator anim;
-	private object startPos;
-	private object endPos;
+	private Vector3 startPos;
+	private Vector3 endPos;
 	private float startTime;
 	private bool startMove;
 	public AudioSource audioSource;
@@ -89,10 +89,10 @@ public class LazzyScriptteste : MonoBehaviour {
 			// The target is refreshed to the mouse's current position each frame. Progress grows
 			// by 4 per second, so Lerp reaches the mouse after about 0.25 s and clamps there. Once
 			// the positions match, the round is lost and the move ends.
-			if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(transform.position, endPos)){
+			if(transform.position != endPos){
 				progress = (Time.time - startTime) * 4;
 				endPos = mouse.transform.position;
-				transform.position = Vector3.Lerp((Vector3)startPos, (Vector3)endPos,progress);
+				transform.position = Vector3.Lerp(startPos, endPos,progress);
 			} else {
 				GameValues.win = false;
 				startMove = false;
