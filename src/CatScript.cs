@@ -44,7 +44,6 @@ public class CatScript : MonoBehaviour
 
 	public virtual void catMove()
 	{
-		bool value = true;
 		startPos = transform.position;
 		startTime = Time.time;
 		// Each closed direction gets only one reroll, and the reroll is not checked again, so the
@@ -67,22 +66,22 @@ public class CatScript : MonoBehaviour
 		{
 			direction = UnityEngine.Random.Range(0, 4);
 		}
-		if (pathUp == value && direction == 0)
+		if (pathUp && direction == 0)
 		{
 			endPos = new Vector3(transform.position.x, transform.position.y + 0.64f, 0f);
 			startMove = true;
 		}
-		if (pathDown == value && direction == 1)
+		if (pathDown && direction == 1)
 		{
 			endPos = new Vector3(transform.position.x, transform.position.y - 0.64f, 0f);
 			startMove = true;
 		}
-		if (pathLeft == value && direction == 2)
+		if (pathLeft && direction == 2)
 		{
 			endPos = new Vector3(transform.position.x - 0.64f, transform.position.y, 0f);
 			startMove = true;
 		}
-		if (pathRight == value && direction == 3)
+		if (pathRight && direction == 3)
 		{
 			endPos = new Vector3(transform.position.x + 0.64f, transform.position.y, 0f);
 			startMove = true;
@@ -91,8 +90,7 @@ public class CatScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool value = true;
-		if (startMove == value)
+		if (startMove)
 		{
 			// A move is dropped if its endpoints are more than one tile step (0.64) apart.
 			if (Vector3.Distance((Vector3)startPos, (Vector3)endPos) > 0.64f || Vector3.Distance(transform.position, (Vector3)endPos) == 0f)

@@ -70,7 +70,6 @@ public class KattyScript : MonoBehaviour
 	/// </summary>
 	public void KattyMove()
 	{
-		bool flag = true;
 		// Resetting the target to the current tile first means a turn with no winner produces no
 		// movement.
 		nextTile.transform.position = transform.position;
@@ -131,7 +130,7 @@ public class KattyScript : MonoBehaviour
 					);
 					nextPos = nextTile.transform.position;
 
-					if (facingRight == flag)
+					if (facingRight)
 					{
 						anim.Play("KattyL");
 						facingRight = false;
@@ -165,9 +164,8 @@ public class KattyScript : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		bool flag = true;
 		RaycastHit2D raycastHit2D = default(RaycastHit2D);
-		if (pathUp == flag)
+		if (pathUp)
 		{
 			// The ray starts 0.33 units out, roughly half a tile, so it clears the cat's own tile
 			// and hits the neighbour; only layer 10, the tiles', is hit, so a cat or the mouse
@@ -202,7 +200,7 @@ public class KattyScript : MonoBehaviour
 		{
 			distUp = 10f;
 		}
-		if (pathDown == flag)
+		if (pathDown)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y - 0.33f),
@@ -233,7 +231,7 @@ public class KattyScript : MonoBehaviour
 		{
 			distDown = 10f;
 		}
-		if (pathLeft == flag)
+		if (pathLeft)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x - 0.33f, transform.position.y),
@@ -264,7 +262,7 @@ public class KattyScript : MonoBehaviour
 		{
 			distLeft = 10f;
 		}
-		if (pathRight == flag)
+		if (pathRight)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x + 0.33f, transform.position.y),
@@ -299,7 +297,7 @@ public class KattyScript : MonoBehaviour
 		if (distDown != 10f)
 			if (distDown == distLeft || distDown == distRight || distDown == distUp)
 				distDown += UnityEngine.Random.Range(-0.1f, 0.1f);
-		if (startMove == flag)
+		if (startMove)
 		{
 			if (transform.position != nextTile.transform.position)
 			{
@@ -327,15 +325,15 @@ public class KattyScript : MonoBehaviour
 		// beside it on the same row.
 		if (Mathf.Approximately(transform.position.y, mouse.transform.position.y))
 		{
-			if (pathLeft == flag)
+			if (pathLeft)
 				if (!(transform.position.x <= mouse.transform.position.x))
 					if (!(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f))
-						if (facingRight == flag)
+						if (facingRight)
 						{
 							anim.Play("KattyL");
 							facingRight = false;
 						}
-			if (pathRight == flag)
+			if (pathRight)
 				if (!(transform.position.x >= mouse.transform.position.x))
 					if (!(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!facingRight)

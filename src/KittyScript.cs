@@ -64,7 +64,6 @@ public class KittyScript : MonoBehaviour
 	/// </summary>
 	public void KittyMove()
 	{
-		bool flag = true;
 		// Default target is the current tile, so no winning direction means no move.
 		nextTile.transform.position = transform.position;
 
@@ -128,7 +127,7 @@ public class KittyScript : MonoBehaviour
 					);
 					nextPos = nextTile.transform.position;
 
-					if (facingRight == flag)
+					if (facingRight)
 					{
 						transform.localScale = new Vector3(
 							-1f * transform.localScale.x,
@@ -163,9 +162,8 @@ public class KittyScript : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		bool flag = true;
 		RaycastHit2D raycastHit2D = default(RaycastHit2D);
-		if (pathUp == flag)
+		if (pathUp)
 		{
 			// Starting the ray 0.33 out skips the cat's own tile so the neighbour is hit; only
 			// layer 10, the tiles', is hit, so a cat or the mouse there does not hide the tile.
@@ -199,7 +197,7 @@ public class KittyScript : MonoBehaviour
 		{
 			distUp = 10f;
 		}
-		if (pathDown == flag)
+		if (pathDown)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x, transform.position.y - 0.33f),
@@ -230,7 +228,7 @@ public class KittyScript : MonoBehaviour
 		{
 			distDown = 10f;
 		}
-		if (pathLeft == flag)
+		if (pathLeft)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x - 0.33f, transform.position.y),
@@ -261,7 +259,7 @@ public class KittyScript : MonoBehaviour
 		{
 			distLeft = 10f;
 		}
-		if (pathRight == flag)
+		if (pathRight)
 		{
 			raycastHit2D = Physics2D.Raycast(
 				new Vector2(transform.position.x + 0.33f, transform.position.y),
@@ -296,7 +294,7 @@ public class KittyScript : MonoBehaviour
 		if (distDown != 10f)
 			if (distDown == distLeft || distDown == distRight || distDown == distUp)
 				distDown += UnityEngine.Random.Range(-0.1f, 0.1f);
-		if (startMove == flag)
+		if (startMove)
 		{
 			if (transform.position != nextTile.transform.position)
 			{
@@ -322,10 +320,10 @@ public class KittyScript : MonoBehaviour
 		// adjacent mouse.
 		if (Mathf.Approximately(transform.position.y, mouse.transform.position.y))
 		{
-			if (pathLeft == flag)
+			if (pathLeft)
 				if (!(transform.position.x <= mouse.transform.position.x))
 					if (!(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f))
-						if (facingRight == flag)
+						if (facingRight)
 						{
 							transform.localScale = new Vector3(
 								-1f * transform.localScale.x,
@@ -334,7 +332,7 @@ public class KittyScript : MonoBehaviour
 							);
 							facingRight = false;
 						}
-			if (pathRight == flag)
+			if (pathRight)
 				if (!(transform.position.x >= mouse.transform.position.x))
 					if (!(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!facingRight)

@@ -38,12 +38,11 @@ public class LazzyScript : MonoBehaviour
 
 	public void Update()
 	{
-		bool flag = true;
 		// Both axes use the 0.65 limit, just over one 0.64 tile, so only an orthogonally adjacent
 		// mouse triggers the lunge.
 		if (Mathf.Approximately(transform.position.x, mouse.transform.position.x))
 		{
-			if (pathUp == flag)
+			if (pathUp)
 				if (!(transform.position.y >= mouse.transform.position.y))
 					if (!(Vector2.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!startMove)
@@ -53,7 +52,7 @@ public class LazzyScript : MonoBehaviour
 							startTime = Time.time;
 							startMove = true;
 						}
-			if (pathDown == flag)
+			if (pathDown)
 				if (!(transform.position.y <= mouse.transform.position.y))
 					if (!(Vector2.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!startMove)
@@ -66,7 +65,7 @@ public class LazzyScript : MonoBehaviour
 		}
 		if (Mathf.Approximately(transform.position.y, mouse.transform.position.y))
 		{
-			if (pathLeft == flag)
+			if (pathLeft)
 				if (!(transform.position.x <= mouse.transform.position.x))
 					if (!(Vector2.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!startMove)
@@ -76,7 +75,7 @@ public class LazzyScript : MonoBehaviour
 							startTime = Time.time;
 							startMove = true;
 						}
-			if (pathRight == flag)
+			if (pathRight)
 				if (!(transform.position.x >= mouse.transform.position.x))
 					if (!(Vector2.Distance(transform.position, mouse.transform.position) > 0.65f))
 						if (!startMove)
@@ -89,7 +88,7 @@ public class LazzyScript : MonoBehaviour
 		}
 		// While lunging, the other cats stay disabled every frame so none can move during the
 		// attack.
-		if (startMove == flag)
+		if (startMove)
 		{
 			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
 			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript)))

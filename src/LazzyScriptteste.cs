@@ -35,18 +35,17 @@ public class LazzyScriptteste : MonoBehaviour {
 	}
 	
 	public void Update (){
-		bool alwaysTrue = true;
 		// A pounce needs exact alignment on one axis, an open side toward the mouse, and a
 		// distance of at most 0.65, just over one 0.64 tile, so only an adjacent mouse qualifies.
 		if(Mathf.Approximately(transform.position.x, mouse.transform.position.x)){
-			if(pathUp == alwaysTrue)if(!(transform.position.y >= mouse.transform.position.y) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
+			if(pathUp)if(!(transform.position.y >= mouse.transform.position.y) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
 				startPos = transform.position;
 				endPos = mouse.transform.position;
 				startTime = Time.time;
 				startMove = true;
 				anim.Play("LazzyR");
 			}
-			if(pathDown == alwaysTrue)if(!(transform.position.y <= mouse.transform.position.y) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
+			if(pathDown)if(!(transform.position.y <= mouse.transform.position.y) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
 				startPos = transform.position;
 				endPos = mouse.transform.position;
 				startTime = Time.time;
@@ -55,14 +54,14 @@ public class LazzyScriptteste : MonoBehaviour {
 			}
 		}
 		if(Mathf.Approximately(transform.position.y, mouse.transform.position.y)){
-			if(pathLeft == alwaysTrue)if(!(transform.position.x <= mouse.transform.position.x) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
+			if(pathLeft)if(!(transform.position.x <= mouse.transform.position.x) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
 				startPos = transform.position;
 				endPos = mouse.transform.position;
 				startTime = Time.time;
 				startMove = true;
 				anim.Play("LazzyL");
 			}
-			if(pathRight == alwaysTrue)if(!(transform.position.x >= mouse.transform.position.x) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
+			if(pathRight)if(!(transform.position.x >= mouse.transform.position.x) && !(Vector3.Distance(transform.position, mouse.transform.position) > 0.65f) && !startMove ){
 				startPos = transform.position;
 				endPos = mouse.transform.position;
 				startTime = Time.time;
@@ -73,7 +72,7 @@ public class LazzyScriptteste : MonoBehaviour {
 		float progress;
 		// Runs every frame while pouncing; the other cats stay disabled until the lunge reaches
 		// the mouse.
-		if(startMove == alwaysTrue ){
+		if(startMove){
 			if(ronronarAudio.isPlaying)ronronarAudio.Stop();
 			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
 			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript))).enabled = false;

@@ -30,7 +30,6 @@ public class Maze : MonoBehaviour {
 	public Transform screws;
 	
 	public void Start (){
-		bool alwaysTrue = true;
 		difficulty = GameValues.difficulty;
 		// Corner picks the mouse's start corner (0 top left, 1 top right, 2 bottom left, 3 bottom
 		// right). Layout picks one of two sets of one-exit corner tiles.
@@ -196,7 +195,7 @@ public class Maze : MonoBehaviour {
 		int row,col;
 		// Collect mode puts one cheese piece on every cell except the slot, the mouse and lazzy's
 		// cell. That gives 21 pieces, or 22 when lazzy is not on the board.
-		if(GameValues.gameMode == alwaysTrue ){
+		if(GameValues.gameMode){
 			row = 0;
 			for(; row < 6; row ++ ){
 				col = 0;

@@ -52,13 +52,11 @@ public class TileValues : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		bool t = true;
-
 		RaycastHit2D hit = new RaycastHit2D ();
 
 		// A path flag is only refreshed while its side is open, so closing a side at runtime
 		// leaves the old path value in place.
-		if (up == t) {
+		if (up) {
 			
 			// The ray starts 0.33 beyond the centre and runs 0.1, so it only reaches a tile
 			// directly adjacent, not this tile's own collider.
@@ -68,43 +66,43 @@ public class TileValues : MonoBehaviour {
 
 				// A neighbour only opens this path when it has the matching opposite side and no
 				// cat on it; any other collider tag leaves pathUp as it was.
-				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().down == t && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathUp = true; else pathUp = false;
+				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().down && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathUp = true; else pathUp = false;
 
 			} else pathUp = false;
 
 		}
 
-		if (down == t) {
+		if (down) {
 
 			hit = Physics2D.Raycast (new Vector2 (transform.position.x, transform.position.y - 0.33f), -transform.up, 0.1f);
 
 			if (hit.collider != null) {
                 
-				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().up == t && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathDown = true; else pathDown = false;
+				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().up && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathDown = true; else pathDown = false;
 
                   } else pathDown = false;
 
 		}
 
-		if (left == t) {
+		if (left) {
 
 			hit = Physics2D.Raycast (new Vector2 (transform.position.x - 0.33f, transform.position.y), -transform.right, 0.1f);
 
 			if (hit.collider != null) {
 
-				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().right == t && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathLeft = true; else pathLeft = false;
+				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().right && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathLeft = true; else pathLeft = false;
 
                   } else pathLeft = false;
 
 		}
 
-		if (right == t) {
+		if (right) {
 
 			hit = Physics2D.Raycast (new Vector2 (transform.position.x + 0.33f, transform.position.y), transform.right, 0.1f);
 
 			if (hit.collider != null) {
 
-				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().left == t && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathRight = true; else pathRight = false;
+				if (hit.collider.tag == "Tile") if (hit.collider.gameObject.GetComponent<TileValues> ().left && !hit.collider.gameObject.GetComponent<TileValues>().occupied) pathRight = true; else pathRight = false;
 
 			} else pathRight = false;
 

@@ -38,8 +38,6 @@ public class TitleScreen : MonoBehaviour {
     // Use this for initialization
     public void Start () {
 
-		bool t = true;
-
 		// The toggle shows sound on, the inverse of GameValues.mute.
 		if (!GameValues.mute)  soundSwitch.isOn = true; else soundSwitch.isOn = false;
 
@@ -58,7 +56,7 @@ public class TitleScreen : MonoBehaviour {
 		}
 
 		// Returning to the title after a game skips the start panel and shows the menu directly.
-		if (GameValues.gameStarted == t) {
+		if (GameValues.gameStarted) {
 
 			Destroy (copyright);
 			Destroy (logo);
@@ -97,7 +95,7 @@ public class TitleScreen : MonoBehaviour {
 
 		// Menu text is only set when the menu is showing; otherwise StartButton sets it on first
 		// press.
-		if (menuPanel.activeSelf == t) {
+		if (menuPanel.activeSelf) {
 
 			quit.GetComponentInChildren<Text> ().text = GameValues.quit [GameValues.language];
 
@@ -276,11 +274,9 @@ public class TitleScreen : MonoBehaviour {
 
 	public void InstructionButton () {
 
-		bool t = true;
-
 		// When the toggle is on the menu shows and the instructions are hidden; turning it off
 		// swaps them.
-		if (infoButton.isOn == t) {
+		if (infoButton.isOn) {
 
 			menuPanel.SetActive (true);
 			example.SetActive (false);
@@ -312,10 +308,8 @@ public class TitleScreen : MonoBehaviour {
 	}
 	public void SoundOnOff () {
 
-		bool t = true;
-
 		// The toggle's isOn is the reverse of mute: on means sound plays.
-		if (soundSwitch.isOn == t) GameValues.mute = false; else GameValues.mute = true;
+		if (soundSwitch.isOn) GameValues.mute = false; else GameValues.mute = true;
 
 	}
 }

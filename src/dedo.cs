@@ -115,9 +115,7 @@ public class dedo : MonoBehaviour {
 	
 	public void Update () {
 
-		bool q = true;
-
-		if (startMove == q && action == 1) {
+		if (startMove && action == 1) {
 
 		// Multiplying by 2 makes the Lerp finish in 0.5 s; Lerp clamps at 1 so the exact endPos
 		// test below is reached.
@@ -136,7 +134,7 @@ public class dedo : MonoBehaviour {
 
 		}
 
-		if (startMove == q && action == 2) {
+		if (startMove && action == 2) {
 
 			// The arrow's move finishes in 1/8 s.
 			distCovered = (Time.time - startTime) * 8;
@@ -145,7 +143,7 @@ public class dedo : MonoBehaviour {
 			if (arrow.transform.position == endPos) startMove = false;
 		}
 
-		if (startMove == q && action == 3) {
+		if (startMove && action == 3) {
 
 			distCovered = (Time.time - startTime) * 2;
 			mouse.transform.position = Vector3.Lerp(startPos, endPos, distCovered);
