@@ -93,7 +93,7 @@ public class FraidyScript : MonoBehaviour
 
 			startPos = transform.position;
 			// One tile step is 0.64 units, for example 64 pixels at 100 pixels per unit.
-			nextTile.transform.position = new Vector3(transform.position.x, transform.position.y + (64f/100), 0);
+			nextTile.transform.position = new Vector3(transform.position.x, transform.position.y + 0.64f, 0);
 			nextPos = nextTile.transform.position;
 
 		}
@@ -102,7 +102,7 @@ public class FraidyScript : MonoBehaviour
 		if ( !( ( distDown <= distUp ) || ( distDown <= distLeft ) || ( distDown <= distRight ) ) ) {
 
 			startPos = transform.position;
-			nextTile.transform.position = new Vector3(transform.position.x, transform.position.y - (64f/100), 0);
+			nextTile.transform.position = new Vector3(transform.position.x, transform.position.y - 0.64f, 0);
 			nextPos = nextTile.transform.position;
 
 		}
@@ -113,7 +113,7 @@ public class FraidyScript : MonoBehaviour
 		if ( !( ( distRight <= distUp ) || ( distRight <= distDown ) || ( distRight <= distLeft ) ) ) {
 
 			startPos = transform.position;
-			nextTile.transform.position = new Vector3(transform.position.x + (64f/100), transform.position.y, 0);
+			nextTile.transform.position = new Vector3(transform.position.x + 0.64f, transform.position.y, 0);
 			nextPos = nextTile.transform.position;
 
 			// Facing is done by negating localScale.x, so facingRight must always match the sign
@@ -121,9 +121,8 @@ public class FraidyScript : MonoBehaviour
 			// turn.
 			if ( !facingRight ) {
 				 
-				float x;
 				Vector3 LocalScale = transform.localScale;
-				LocalScale.x = x = -1 * transform.localScale.x;
+				LocalScale.x = -1 * transform.localScale.x;
 				transform.localScale = LocalScale;
 				facingRight = true; 
 
@@ -135,14 +134,13 @@ public class FraidyScript : MonoBehaviour
 		if ( !( ( distLeft <= distUp ) || ( distLeft <= distDown ) || ( distLeft <= distRight ) ) ) {
 
 			startPos = transform.position;
-			nextTile.transform.position = new Vector3(transform.position.x - (64f/100), transform.position.y, 0);
+			nextTile.transform.position = new Vector3(transform.position.x - 0.64f, transform.position.y, 0);
 			nextPos = nextTile.transform.position;
 
 			if ( facingRight == true ) {
 
-				float x;
 				Vector3 LocalScale = transform.localScale;
-				LocalScale.x = x = -1 * transform.localScale.x;
+				LocalScale.x = -1 * transform.localScale.x;
 				transform.localScale = LocalScale;
 				facingRight = false;
 
@@ -187,7 +185,7 @@ public class FraidyScript : MonoBehaviour
 
 			// The ray starts 0.33 units out, about half a tile, so it begins past the cat's own
 			// tile and hits the neighbour first.
-			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + (33f/100)), new Vector2(0, 1f/10), Mathf.Infinity, 1 << 10);
+			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.33f), new Vector2(0, 0.1f), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -198,26 +196,26 @@ public class FraidyScript : MonoBehaviour
 						// Only up and right add a random offset of plus or minus 0.1, so those two
 						// can win or lose close ties by chance while down and left are compared
 						// exactly.
-						distUp = Vector2.Distance(hit.collider.transform.position, mouse.transform.position) + Random.Range((float)(-1f/10), (float)(1f/10));
+						distUp = Vector2.Distance(hit.collider.transform.position, mouse.transform.position) + Random.Range(-0.1f, 0.1f);
 
 					}
 
-					else { distUp = 1f / 10; }
+					else { distUp = 0.1f; }
 
 				}
 
 			}
 
-			else { distUp = 1f/10; }
+			else { distUp = 0.1f; }
 
 		}
 
-		else { distUp = 1f/10; }
+		else { distUp = 0.1f; }
 
 
 		if ( pathDown == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - (33f/100)), new Vector2(0, -1f/10), Mathf.Infinity, 1 << 10);
+			hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.33f), new Vector2(0, -0.1f), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -229,22 +227,22 @@ public class FraidyScript : MonoBehaviour
 
 					}
 
-					else { distDown = 1f / 10; }
+					else { distDown = 0.1f; }
 
 				}
 
 			}
 
-			else { distDown = 1f/10; }
+			else { distDown = 0.1f; }
 
 		}
 
-		else { distDown = 1f/10; }
+		else { distDown = 0.1f; }
 
 
 		if ( pathLeft == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x - (33f/100), transform.position.y), new Vector2(-1f/10, 0), Mathf.Infinity, 1 << 10);
+			hit = Physics2D.Raycast(new Vector2(transform.position.x - 0.33f, transform.position.y), new Vector2(-0.1f, 0), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -256,22 +254,22 @@ public class FraidyScript : MonoBehaviour
 
 					}
 
-					else { distLeft = 1f / 10; }
+					else { distLeft = 0.1f; }
 
 				}
 
 			}
 
-			else { distLeft = 1f/10; }
+			else { distLeft = 0.1f; }
 
 		}
 
-		else { distLeft = 1f/10; }
+		else { distLeft = 0.1f; }
 
 
 		if ( pathRight == true ) {
 
-			hit = Physics2D.Raycast(new Vector2(transform.position.x + (33f/100), transform.position.y), new Vector2(1f/10, 0), Mathf.Infinity, 1 << 10);
+			hit = Physics2D.Raycast(new Vector2(transform.position.x + 0.33f, transform.position.y), new Vector2(0.1f, 0), Mathf.Infinity, 1 << 10);
 
 			if ( hit.collider != null ) {
 
@@ -279,21 +277,21 @@ public class FraidyScript : MonoBehaviour
 
 					if ( !((TileValues)hit.collider.GetComponent(typeof(TileValues))).cheese ) {
 
-						distRight = Vector2.Distance(hit.collider.transform.position, mouse.transform.position) + Random.Range((float)(-1f/10), (float)(1f/10));
+						distRight = Vector2.Distance(hit.collider.transform.position, mouse.transform.position) + Random.Range(-0.1f, 0.1f);
 
 					}
 
-					else { distRight = 1f / 10; }
+					else { distRight = 0.1f; }
 
 				}
 
 			}
 
-			else { distRight = 1f / 10; }
+			else { distRight = 0.1f; }
 
 		}
 
-		else { distRight = 1f / 10; }
+		else { distRight = 0.1f; }
 
 
 		// distCovered grows by 2 per second, so the slide from startPos to nextTile takes 0.5
@@ -332,12 +330,11 @@ public class FraidyScript : MonoBehaviour
 
 			if ( pathLeft == true ) {
 
-				if ( ( transform.position.x > mouse.transform.position.x ) && ( Vector3.Distance(transform.position, mouse.transform.position) <= (65f/100) )
+				if ( ( transform.position.x > mouse.transform.position.x ) && ( Vector3.Distance(transform.position, mouse.transform.position) <= 0.65f )
 				    && ( facingRight == true ) ) {
 
-						float x;
 						Vector3 LocalScale = transform.localScale;
-						LocalScale.x = x = -1 * transform.localScale.x;
+						LocalScale.x = -1 * transform.localScale.x;
 						transform.localScale = LocalScale;
 						facingRight = false;
 
@@ -347,12 +344,11 @@ public class FraidyScript : MonoBehaviour
 
 			if ( pathRight == true ) {
 
-				if ( ( transform.position.x < mouse.transform.position.x ) && ( Vector3.Distance(transform.position, mouse.transform.position) <= (65f/100) )
+				if ( ( transform.position.x < mouse.transform.position.x ) && ( Vector3.Distance(transform.position, mouse.transform.position) <= 0.65f )
 				    && ( facingRight == false ) ) {
 
-						float x;
 						Vector3 LocalScale = transform.localScale;
-						LocalScale.x = x = -1 * transform.localScale.x;
+						LocalScale.x = -1 * transform.localScale.x;
 						transform.localScale = LocalScale;
 						facingRight = true;
 
