@@ -36,10 +36,10 @@ public class CatScript : MonoBehaviour
 			return;
 		}
 		// The flags are copied from whichever Tile collider the cat touches on each physics step.
-		pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-		pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-		pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-		pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+		pathUp = coll.GetComponent<TileValues>().pathUp;
+		pathDown = coll.GetComponent<TileValues>().pathDown;
+		pathRight = coll.GetComponent<TileValues>().pathRight;
+		pathLeft = coll.GetComponent<TileValues>().pathLeft;
 	}
 
 	public virtual void catMove()

@@ -52,10 +52,10 @@ public class FraidyScript : MonoBehaviour
 
 		    // Enter and Stay both copy the tile's open paths, so the flags follow whichever tile
 		    // the cat overlaps last.
-		    pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-            pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-            pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-            pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+		    pathUp = coll.GetComponent<TileValues>().pathUp;
+            pathDown = coll.GetComponent<TileValues>().pathDown;
+            pathRight = coll.GetComponent<TileValues>().pathRight;
+            pathLeft = coll.GetComponent<TileValues>().pathLeft;
         }
     }
 
@@ -69,10 +69,10 @@ public class FraidyScript : MonoBehaviour
         // Only happens if the tileObject is checking path values.
         if ( coll.gameObject.tag == "Tile" ) {
 
-		    pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-            pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-            pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-            pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+		    pathUp = coll.GetComponent<TileValues>().pathUp;
+            pathDown = coll.GetComponent<TileValues>().pathDown;
+            pathRight = coll.GetComponent<TileValues>().pathRight;
+            pathLeft = coll.GetComponent<TileValues>().pathLeft;
         }
     }
 
@@ -151,20 +151,20 @@ public class FraidyScript : MonoBehaviour
 
 		// 0.1 is the value every blocked or cheese direction gets, so all four equal to 0.1 means
 		// no move was chosen; the turn is handed back unless a move is already running.
-		if ( ( distUp == 0.1f ) && ( distDown == 0.1f ) && ( distLeft == 0.1f ) && ( distRight == 0.1f ) && ( ((Controls)Camera.main.GetComponent(typeof(Controls))).fraidyTurn == true )
+		if ( ( distUp == 0.1f ) && ( distDown == 0.1f ) && ( distLeft == 0.1f ) && ( distRight == 0.1f ) && ( Camera.main.GetComponent<Controls>().fraidyTurn == true )
 		    && ( startMove == false ) ) {
 
-			((Controls)Camera.main.GetComponent(typeof(Controls))).fraidyTurn = false;
+			Camera.main.GetComponent<Controls>().fraidyTurn = false;
 
 		}
 
 
 		// With no open path on the current tile the cat cannot move, so its turn ends at once
 		// while it is not the mouse's turn.
-		if ( ( pathUp == false ) && ( pathDown == false ) && ( pathRight == false ) && ( pathLeft == false ) && ( ((Controls)Camera.main.GetComponent(typeof(Controls))).mouseTurn == false )
-		    && ( ((Controls)Camera.main.GetComponent(typeof(Controls))).fraidyTurn == true ) ) {
+		if ( ( pathUp == false ) && ( pathDown == false ) && ( pathRight == false ) && ( pathLeft == false ) && ( Camera.main.GetComponent<Controls>().mouseTurn == false )
+		    && ( Camera.main.GetComponent<Controls>().fraidyTurn == true ) ) {
 
-			((Controls)Camera.main.GetComponent(typeof(Controls))).fraidyTurn = false;
+			Camera.main.GetComponent<Controls>().fraidyTurn = false;
 
 		}
 
@@ -191,7 +191,7 @@ public class FraidyScript : MonoBehaviour
 
 				if ( hit.collider.tag == "Tile" ) {
 
-					if ( !((TileValues)hit.collider.GetComponent(typeof(TileValues))).cheese ) {
+					if ( !hit.collider.GetComponent<TileValues>().cheese ) {
 
 						// Only up and right add a random offset of plus or minus 0.1, so those two
 						// can win or lose close ties by chance while down and left are compared
@@ -221,7 +221,7 @@ public class FraidyScript : MonoBehaviour
 
 				if ( hit.collider.tag == "Tile" ) {
 
-					if ( !((TileValues)hit.collider.GetComponent(typeof(TileValues))).cheese ) {
+					if ( !hit.collider.GetComponent<TileValues>().cheese ) {
 
 						distDown = Vector2.Distance(hit.collider.transform.position, mouse.transform.position);
 
@@ -248,7 +248,7 @@ public class FraidyScript : MonoBehaviour
 
 				if ( hit.collider.tag == "Tile" ) {
 
-					if ( !((TileValues)hit.collider.GetComponent(typeof(TileValues))).cheese ) {
+					if ( !hit.collider.GetComponent<TileValues>().cheese ) {
 
 						distLeft = Vector2.Distance(hit.collider.transform.position, mouse.transform.position);
 
@@ -275,7 +275,7 @@ public class FraidyScript : MonoBehaviour
 
 				if ( hit.collider.tag == "Tile" ) {
 
-					if ( !((TileValues)hit.collider.GetComponent(typeof(TileValues))).cheese ) {
+					if ( !hit.collider.GetComponent<TileValues>().cheese ) {
 
 						distRight = Vector2.Distance(hit.collider.transform.position, mouse.transform.position) + Random.Range(-0.1f, 0.1f);
 
@@ -317,7 +317,7 @@ public class FraidyScript : MonoBehaviour
 				// position.
 				startMove = false; 
 				nextTile.transform.position = transform.position;
-				((Controls)Camera.main.GetComponent(typeof(Controls))).fraidyTurn = false;
+				Camera.main.GetComponent<Controls>().fraidyTurn = false;
 
 			}
 
@@ -364,13 +364,13 @@ public class FraidyScript : MonoBehaviour
 		if ( transform.position == mouse.transform.position ) {
 
 
-			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
+			Camera.main.GetComponent<Controls>().attackTurn = true;
 
 
-			((KattyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).katty.GetComponent(typeof(KattyScript))).enabled = false;
-      		((DizzyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).dizzy.GetComponent(typeof(DizzyScript))).enabled = false;
-      		((KittyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).kitty.GetComponent(typeof(KittyScript))).enabled = false;
-      		((FraidyScript)GetComponent(typeof(FraidyScript))).enabled = false;
+			Camera.main.GetComponent<Controls>().katty.GetComponent<KattyScript>().enabled = false;
+      		Camera.main.GetComponent<Controls>().dizzy.GetComponent<DizzyScript>().enabled = false;
+      		Camera.main.GetComponent<Controls>().kitty.GetComponent<KittyScript>().enabled = false;
+      		GetComponent<FraidyScript>().enabled = false;
 
 		}
 

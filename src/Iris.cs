@@ -48,8 +48,8 @@ public class Iris : MonoBehaviour
         scaleX = transform.localScale.x;
         scaleY = transform.localScale.y;
 
-        height = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.bounds.size.y * scaleY;
-        width = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.bounds.size.x * scaleX;
+        height = GetComponent<SpriteRenderer>().sprite.bounds.size.y * scaleY;
+        width = GetComponent<SpriteRenderer>().sprite.bounds.size.x * scaleX;
 
         upCorner = new GameObject();
         downCorner = new GameObject();
@@ -64,48 +64,48 @@ public class Iris : MonoBehaviour
         sprite = Sprite.Create(blackTexture, new Rect(0, 0, 1, 1), new Vector2(0.5f, 1), 100); 
         upCorner.name = "upCorner";
         upCorner.AddComponent( typeof( SpriteRenderer ) );
-        ( ( SpriteRenderer )upCorner.GetComponent( typeof( SpriteRenderer ) ) ).sprite = sprite;
+        upCorner.GetComponent<SpriteRenderer>().sprite = sprite;
         // Each bar sits on one edge of the iris sprite; Update moves them again each frame to
         // follow the iris.
         upCorner.transform.position = new Vector2( irisX, irisY + height / 2 );
         cornerScale = upCorner.transform.localScale;
         cornerScale.x = width * 100;
         upCorner.transform.localScale = cornerScale;
-        ( ( SpriteRenderer )upCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName = ( ( SpriteRenderer )this.gameObject.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName;
-        ( ( SpriteRenderer )upCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingOrder = 10;
+        upCorner.GetComponent<SpriteRenderer>().sortingLayerName = this.gameObject.GetComponent<SpriteRenderer>().sortingLayerName;
+        upCorner.GetComponent<SpriteRenderer>().sortingOrder = 10;
 
         sprite = Sprite.Create( blackTexture, new Rect( 0, 0, 1, 1 ), new Vector2( 0.5f, 0 ), 100 );
         downCorner.name = "downCorner";
         downCorner.AddComponent( typeof( SpriteRenderer ) );
-        ( ( SpriteRenderer )downCorner.GetComponent( typeof( SpriteRenderer ) ) ).sprite = sprite;
+        downCorner.GetComponent<SpriteRenderer>().sprite = sprite;
         downCorner.transform.position = new Vector2( irisX, irisY - height / 2 );
         cornerScale = downCorner.transform.localScale;
         cornerScale.x = width * 100;
         downCorner.transform.localScale = cornerScale;
-        ( ( SpriteRenderer )downCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName = ( ( SpriteRenderer )this.gameObject.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName;
-        ( ( SpriteRenderer )downCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingOrder = 10;
+        downCorner.GetComponent<SpriteRenderer>().sortingLayerName = this.gameObject.GetComponent<SpriteRenderer>().sortingLayerName;
+        downCorner.GetComponent<SpriteRenderer>().sortingOrder = 10;
 
         sprite = Sprite.Create( blackTexture, new Rect( 0, 0, 1, 1 ), new Vector2( 0, 0.5f ), 100 );
         leftCorner.name = "leftCorner";
         leftCorner.AddComponent( typeof( SpriteRenderer ) );
-        ( ( SpriteRenderer )leftCorner.GetComponent( typeof( SpriteRenderer ) ) ).sprite = sprite;
+        leftCorner.GetComponent<SpriteRenderer>().sprite = sprite;
         leftCorner.transform.position = new Vector2( irisX - width / 2, irisY );
         cornerScale = leftCorner.transform.localScale;
         cornerScale.y = height * 100;
         leftCorner.transform.localScale = cornerScale;
-        ( ( SpriteRenderer )leftCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName = ( ( SpriteRenderer )this.gameObject.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName;
-        ( ( SpriteRenderer )leftCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingOrder = 10;
+        leftCorner.GetComponent<SpriteRenderer>().sortingLayerName = this.gameObject.GetComponent<SpriteRenderer>().sortingLayerName;
+        leftCorner.GetComponent<SpriteRenderer>().sortingOrder = 10;
 
         sprite = Sprite.Create( blackTexture, new Rect( 0, 0, 1, 1 ), new Vector2( 1, 0.5f ), 100 );
         rightCorner.name = "rightCorner";
         rightCorner.AddComponent( typeof( SpriteRenderer ) );
-        ( ( SpriteRenderer )rightCorner.GetComponent( typeof( SpriteRenderer ) ) ).sprite = sprite;
+        rightCorner.GetComponent<SpriteRenderer>().sprite = sprite;
         rightCorner.transform.position = new Vector2( irisX + width / 2, irisY );
         cornerScale = rightCorner.transform.localScale;
         cornerScale.y = height * 100;
         rightCorner.transform.localScale = cornerScale;
-        ( ( SpriteRenderer )rightCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName = ( ( SpriteRenderer )this.gameObject.GetComponent( typeof( SpriteRenderer ) ) ).sortingLayerName;
-        ( ( SpriteRenderer )rightCorner.GetComponent( typeof( SpriteRenderer ) ) ).sortingOrder = 10;
+        rightCorner.GetComponent<SpriteRenderer>().sortingLayerName = this.gameObject.GetComponent<SpriteRenderer>().sortingLayerName;
+        rightCorner.GetComponent<SpriteRenderer>().sortingOrder = 10;
 
         // The scene always begins by opening, from zero scale back to full size.
         irisOpen();

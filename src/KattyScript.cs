@@ -34,7 +34,7 @@ public class KattyScript : MonoBehaviour
 	{
 		nextTile.transform.position = transform.position;
 		nextPos = transform.position;
-		anim = (Animator)GetComponent(typeof(Animator));
+		anim = GetComponent<Animator>();
 	}
 
 	/// <summary>
@@ -45,10 +45,10 @@ public class KattyScript : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "Tile")
 		{
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 
@@ -56,10 +56,10 @@ public class KattyScript : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "Tile")
 		{
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 
@@ -142,9 +142,9 @@ public class KattyScript : MonoBehaviour
 			if (distDown == 10f)
 				if (distLeft == 10f)
 					if (distRight == 10f)
-						if (((Controls)Camera.main.GetComponent(typeof(Controls))).kattyTurn == true)
+						if (Camera.main.GetComponent<Controls>().kattyTurn == true)
 							if (!startMove)
-								((Controls)Camera.main.GetComponent(typeof(Controls)))
+								Camera.main.GetComponent<Controls>()
 									.kattyTurn = false;
 		// A cat on a tile with no open sides can never move, so its turn is ended rather than left
 		// waiting.
@@ -152,9 +152,9 @@ public class KattyScript : MonoBehaviour
 			if (!pathDown)
 				if (!pathRight)
 					if (!pathLeft)
-						if (!((Controls)Camera.main.GetComponent(typeof(Controls))).mouseTurn)
-							if (((Controls)Camera.main.GetComponent(typeof(Controls))).kattyTurn == true)
-								((Controls)Camera.main.GetComponent(typeof(Controls)))
+						if (!Camera.main.GetComponent<Controls>().mouseTurn)
+							if (Camera.main.GetComponent<Controls>().kattyTurn == true)
+								Camera.main.GetComponent<Controls>()
 									.kattyTurn = false;
 	}
 
@@ -182,8 +182,8 @@ public class KattyScript : MonoBehaviour
 				{
 					// Only a tile that is both a dead end and holds cheese is scored as blocked
 					// (10); every other tile gets its distance to the mouse.
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distUp =
 							Vector2.Distance(raycastHit2D.collider.transform.position, mouse.transform.position)
 							+ UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -212,8 +212,8 @@ public class KattyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distDown = Vector2.Distance(
 							raycastHit2D.collider.transform.position,
 							mouse.transform.position
@@ -243,8 +243,8 @@ public class KattyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distLeft = Vector2.Distance(
 							raycastHit2D.collider.transform.position,
 							mouse.transform.position
@@ -274,8 +274,8 @@ public class KattyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distRight =
 							Vector2.Distance(raycastHit2D.collider.transform.position, mouse.transform.position)
 							+ UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -318,7 +318,7 @@ public class KattyScript : MonoBehaviour
 				// Move complete: the target is snapped to the cat and the turn passed back.
 				startMove = false;
 				nextTile.transform.position = transform.position;
-				((Controls)Camera.main.GetComponent(typeof(Controls))).kattyTurn = false;
+				Camera.main.GetComponent<Controls>().kattyTurn = false;
 			}
 		}
 		// 0.65 just exceeds one 0.64 tile, so this only turns the cat towards a mouse directly
@@ -346,14 +346,14 @@ public class KattyScript : MonoBehaviour
 		// occupies; all cat scripts then stop and the attack phase begins.
 		if (transform.position == mouse.transform.position)
 		{
-			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
-			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript)))
+			Camera.main.GetComponent<Controls>().attackTurn = true;
+			Camera.main.GetComponent<Controls>().fraidy.GetComponent<FraidyScript>()
 				.enabled = false;
-			((KittyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).kitty.GetComponent(typeof(KittyScript)))
+			Camera.main.GetComponent<Controls>().kitty.GetComponent<KittyScript>()
 				.enabled = false;
-			((DizzyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).dizzy.GetComponent(typeof(DizzyScript)))
+			Camera.main.GetComponent<Controls>().dizzy.GetComponent<DizzyScript>()
 				.enabled = false;
-			((KattyScript)GetComponent(typeof(KattyScript))).enabled = false;
+			GetComponent<KattyScript>().enabled = false;
 		}
 	}
 

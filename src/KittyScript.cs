@@ -40,10 +40,10 @@ public class KittyScript : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "Tile")
 		{
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 
@@ -51,10 +51,10 @@ public class KittyScript : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "Tile")
 		{
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 
@@ -142,18 +142,18 @@ public class KittyScript : MonoBehaviour
 			if (distDown == 10f)
 				if (distLeft == 10f)
 					if (distRight == 10f)
-						if (((Controls)Camera.main.GetComponent(typeof(Controls))).kittyTurn == true)
+						if (Camera.main.GetComponent<Controls>().kittyTurn == true)
 							if (!startMove)
-								((Controls)Camera.main.GetComponent(typeof(Controls)))
+								Camera.main.GetComponent<Controls>()
 									.kittyTurn = false;
 		// A tile with no open sides means the cat cannot move, so its turn ends.
 		if (!pathUp)
 			if (!pathDown)
 				if (!pathRight)
 					if (!pathLeft)
-						if (!((Controls)Camera.main.GetComponent(typeof(Controls))).mouseTurn)
-							if (((Controls)Camera.main.GetComponent(typeof(Controls))).kittyTurn == true)
-								((Controls)Camera.main.GetComponent(typeof(Controls)))
+						if (!Camera.main.GetComponent<Controls>().mouseTurn)
+							if (Camera.main.GetComponent<Controls>().kittyTurn == true)
+								Camera.main.GetComponent<Controls>()
 									.kittyTurn = false;
 	}
 
@@ -179,8 +179,8 @@ public class KittyScript : MonoBehaviour
 				{
 					// Only dead-end tiles holding cheese count as blocked; others score by
 					// distance to the mouse.
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distUp =
 							Vector2.Distance(raycastHit2D.collider.transform.position, mouse.transform.position)
 							+ UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -209,8 +209,8 @@ public class KittyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distDown = Vector2.Distance(
 							raycastHit2D.collider.transform.position,
 							mouse.transform.position
@@ -240,8 +240,8 @@ public class KittyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distLeft = Vector2.Distance(
 							raycastHit2D.collider.transform.position,
 							mouse.transform.position
@@ -271,8 +271,8 @@ public class KittyScript : MonoBehaviour
 			{
 				if (raycastHit2D.collider.tag == "Tile")
 				{
-					if (!((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).deadEnd
-						|| !((TileValues)raycastHit2D.collider.GetComponent(typeof(TileValues))).cheese)
+					if (!raycastHit2D.collider.GetComponent<TileValues>().deadEnd
+						|| !raycastHit2D.collider.GetComponent<TileValues>().cheese)
 						distRight =
 							Vector2.Distance(raycastHit2D.collider.transform.position, mouse.transform.position)
 							+ UnityEngine.Random.Range(-0.1f, 0.1f);
@@ -313,7 +313,7 @@ public class KittyScript : MonoBehaviour
 			{
 				startMove = false;
 				nextTile.transform.position = transform.position;
-				((Controls)Camera.main.GetComponent(typeof(Controls))).kittyTurn = false;
+				Camera.main.GetComponent<Controls>().kittyTurn = false;
 			}
 		}
 		// Within 0.65, just over one 0.64 tile, on the same row: the cat turns towards the
@@ -349,14 +349,14 @@ public class KittyScript : MonoBehaviour
 		// phase.
 		if (transform.position == mouse.transform.position)
 		{
-			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
-			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript)))
+			Camera.main.GetComponent<Controls>().attackTurn = true;
+			Camera.main.GetComponent<Controls>().fraidy.GetComponent<FraidyScript>()
 				.enabled = false;
-			((KattyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).katty.GetComponent(typeof(KattyScript)))
+			Camera.main.GetComponent<Controls>().katty.GetComponent<KattyScript>()
 				.enabled = false;
-			((DizzyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).dizzy.GetComponent(typeof(DizzyScript)))
+			Camera.main.GetComponent<Controls>().dizzy.GetComponent<DizzyScript>()
 				.enabled = false;
-			((KittyScript)GetComponent(typeof(KittyScript))).enabled = false;
+			GetComponent<KittyScript>().enabled = false;
 		}
 	}
 

@@ -29,10 +29,10 @@ public class LazzyScript : MonoBehaviour
 	{
 		if (coll.gameObject.tag == "Tile")
 		{
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 
@@ -90,14 +90,14 @@ public class LazzyScript : MonoBehaviour
 		// attack.
 		if (startMove)
 		{
-			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
-			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript)))
+			Camera.main.GetComponent<Controls>().attackTurn = true;
+			Camera.main.GetComponent<Controls>().fraidy.GetComponent<FraidyScript>()
 				.enabled = false;
-			((KittyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).kitty.GetComponent(typeof(KittyScript)))
+			Camera.main.GetComponent<Controls>().kitty.GetComponent<KittyScript>()
 				.enabled = false;
-			((KattyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).katty.GetComponent(typeof(KattyScript)))
+			Camera.main.GetComponent<Controls>().katty.GetComponent<KattyScript>()
 				.enabled = false;
-			((DizzyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).dizzy.GetComponent(typeof(DizzyScript)))
+			Camera.main.GetComponent<Controls>().dizzy.GetComponent<DizzyScript>()
 				.enabled = false;
 			// end makes the meow play only once per lunge.
 			if (!end)

@@ -27,10 +27,10 @@ public class LazzyScriptteste : MonoBehaviour {
 	/// </summary>
 	public void OnTriggerStay2D (Collider2D coll){
 		if(coll.gameObject.tag == "Tile"){
-			pathUp = ((TileValues)coll.GetComponent(typeof(TileValues))).pathUp;
-			pathDown = ((TileValues)coll.GetComponent(typeof(TileValues))).pathDown;
-			pathRight = ((TileValues)coll.GetComponent(typeof(TileValues))).pathRight;
-			pathLeft = ((TileValues)coll.GetComponent(typeof(TileValues))).pathLeft;
+			pathUp = coll.GetComponent<TileValues>().pathUp;
+			pathDown = coll.GetComponent<TileValues>().pathDown;
+			pathRight = coll.GetComponent<TileValues>().pathRight;
+			pathLeft = coll.GetComponent<TileValues>().pathLeft;
 		}
 	}
 	
@@ -74,11 +74,11 @@ public class LazzyScriptteste : MonoBehaviour {
 		// the mouse.
 		if(startMove){
 			if(ronronarAudio.isPlaying)ronronarAudio.Stop();
-			((Controls)Camera.main.GetComponent(typeof(Controls))).attackTurn = true;
-			((FraidyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).fraidy.GetComponent(typeof(FraidyScript))).enabled = false;
-			((KittyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).kitty.GetComponent(typeof(KittyScript))).enabled = false;
-			((KattyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).katty.GetComponent(typeof(KattyScript))).enabled = false;
-			((DizzyScript)((Controls)Camera.main.GetComponent(typeof(Controls))).dizzy.GetComponent(typeof(DizzyScript))).enabled = false;
+			Camera.main.GetComponent<Controls>().attackTurn = true;
+			Camera.main.GetComponent<Controls>().fraidy.GetComponent<FraidyScript>().enabled = false;
+			Camera.main.GetComponent<Controls>().kitty.GetComponent<KittyScript>().enabled = false;
+			Camera.main.GetComponent<Controls>().katty.GetComponent<KattyScript>().enabled = false;
+			Camera.main.GetComponent<Controls>().dizzy.GetComponent<DizzyScript>().enabled = false;
 			// The end flag keeps the meow to a single play, even though this block repeats each
 			// frame.
 			if(!end){

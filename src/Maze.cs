@@ -69,7 +69,7 @@ public class Maze : MonoBehaviour {
 			// The iris opening is centred on the mouse, so it must follow the mouse placement
 			// above.
 			iris.transform.position = mouse.transform.position;
-			((Iris)iris.GetComponent(typeof(Iris))).irisOpen();
+			iris.GetComponent<Iris>().irisOpen();
 		}
 		if(corner == 1 ){
 			mouse.transform.position = new Vector2(2.24f,2.24f);
@@ -94,7 +94,7 @@ public class Maze : MonoBehaviour {
 				if(difficulty >= 5)katty.transform.position = new Vector2(2.24f,-0.96f);
 			}
 			iris.transform.position = mouse.transform.position;
-			((Iris)iris.GetComponent(typeof(Iris))).irisOpen();
+			iris.GetComponent<Iris>().irisOpen();
 		}
 		if(corner == 2 ){
 			mouse.transform.position = new Vector2(0.32f,-0.96f);
@@ -119,7 +119,7 @@ public class Maze : MonoBehaviour {
 				if(difficulty >= 5)katty.transform.position = new Vector2(0.32f,2.24f);
 			}
 			iris.transform.position = mouse.transform.position;
-			((Iris)iris.GetComponent(typeof(Iris))).irisOpen();
+			iris.GetComponent<Iris>().irisOpen();
 		}
 		if(corner == 3 ){
 			mouse.transform.position = new Vector2(2.24f,-0.96f);
@@ -142,7 +142,7 @@ public class Maze : MonoBehaviour {
 				if(difficulty >= 5)katty.transform.position = new Vector2(2.24f,2.24f);
 			}
 			iris.transform.position = mouse.transform.position;
-			((Iris)iris.GetComponent(typeof(Iris))).irisOpen();
+			iris.GetComponent<Iris>().irisOpen();
 		}
 		// Each corner gets a tile with a single exit. The slot is put in the cell that exit points
 		// to, next to the mouse, so that cell is left without a random tile.
@@ -202,9 +202,9 @@ public class Maze : MonoBehaviour {
 				for(; col < 4; col ++ )if(new Vector3(0.32f + col * 0.64f,2.24f - row * 0.64f,0) != slot.transform.position && new Vector3(0.32f + col * 0.64f,2.24f - row * 0.64f,0) != mouse.transform.position && new Vector3(0.32f + col * 0.64f,2.24f - row * 0.64f,0) != lazzy.transform.position)Instantiate(cheesePiece,new Vector3(0.32f + col * 0.64f,2.24f - row * 0.64f,0),Quaternion.identity);
 			}
 		}
-		((FraidyScript)fraidy.GetComponent(typeof(FraidyScript))).nextTile.transform.position = fraidy.transform.position;
-		((DizzyScript)dizzy.GetComponent(typeof(DizzyScript))).nextTile.transform.position = dizzy.transform.position;
-		((KittyScript)kitty.GetComponent(typeof(KittyScript))).nextTile.transform.position = kitty.transform.position;
-		((KattyScript)katty.GetComponent(typeof(KattyScript))).nextTile.transform.position = katty.transform.position;
+		fraidy.GetComponent<FraidyScript>().nextTile.transform.position = fraidy.transform.position;
+		dizzy.GetComponent<DizzyScript>().nextTile.transform.position = dizzy.transform.position;
+		kitty.GetComponent<KittyScript>().nextTile.transform.position = kitty.transform.position;
+		katty.GetComponent<KattyScript>().nextTile.transform.position = katty.transform.position;
 	}
 }

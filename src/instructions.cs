@@ -28,7 +28,7 @@ public class Instructions : MonoBehaviour
     public virtual void Start()
     {
 
-        Text textDisplay = (Text)GetComponent(typeof(Text));
+        Text textDisplay = GetComponent<Text>();
 
         // The arrays are rebuilt in Start, so values set in the Inspector are replaced.
         textA = new string[] { "gAmE mOdE a", "mOdO dE jOgO a", "gAmE mOdE a", "mOdO dE jUeGo a", "sPiElArT a" };
