@@ -15,9 +15,9 @@ public class CatScript : MonoBehaviour
 
 	public bool pathLeft;
 
-	private object startPos;
+	private Vector3 startPos;
 
-	private object endPos;
+	private Vector3 endPos;
 
 	private float startTime;
 
@@ -93,7 +93,7 @@ public class CatScript : MonoBehaviour
 		if (startMove)
 		{
 			// A move is dropped if its endpoints are more than one tile step (0.64) apart.
-			if (Vector3.Distance((Vector3)startPos, (Vector3)endPos) > 0.64f || Vector3.Distance(transform.position, (Vector3)endPos) == 0f)
+			if (Vector3.Distance(startPos, endPos) > 0.64f || Vector3.Distance(transform.position, endPos) == 0f)
 			{
 				startMove = false;
 			}
@@ -101,8 +101,8 @@ public class CatScript : MonoBehaviour
 			{
 				// Elapsed time is doubled, so a step takes 0.5 s. Lerp clamps the factor at 1, so
 				// the cat lands exactly on endPos and the zero-distance check then ends the move.
-				float num = (Time.time - startTime) * 2f;
-				transform.position = Vector3.Lerp((Vector3)startPos, (Vector3)endPos, num);
+				float lerp = (Time.time - startTime) * 2f;
+				transform.position = Vector3.Lerp(startPos, endPos, lerp);
 			}
 		}
 	}

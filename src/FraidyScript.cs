@@ -20,8 +20,8 @@ public class FraidyScript : MonoBehaviour
 
 
 
-	private object startPos;
-	public object nextPos;
+	private Vector3 startPos;
+	public Vector3 nextPos;
 	public float startTime;
 	public bool startMove;
 	public GameObject nextTile;
@@ -305,7 +305,7 @@ public class FraidyScript : MonoBehaviour
 	            float distCovered = (Time.time - startTime) * 2;
 
 	            // Set our position as a fraction of the distance between the markers.
-	            transform.position = Vector3.Lerp((Vector3)startPos, nextTile.transform.position, distCovered);
+	            transform.position = Vector3.Lerp(startPos, nextTile.transform.position, distCovered);
 
 				if ( !CatSound.playAudio ) { CatSound.playAudio = true; }
 

@@ -20,12 +20,8 @@ public class KattyScript : MonoBehaviour
 	public float distLeft;
 	private bool facingRight;
 	public Animator anim;
-	/// <summary>
-	/// Boxed Vector3 so the same field can be cast back when lerping; reading it before KattyMove
-	/// has set it fails the cast.
-	/// </summary>
-	private object startPos;
-	private object nextPos;
+	private Vector3 startPos;
+	private Vector3 nextPos;
 	public float startTime;
 	public bool startMove;
 	public GameObject nextTile;
@@ -306,7 +302,7 @@ public class KattyScript : MonoBehaviour
 				// can end the move.
 				float t = (Time.time - startTime) * 2f;
 				transform.position = Vector3.Lerp(
-					(Vector3)startPos,
+					startPos,
 					nextTile.transform.position,
 					t
 				);

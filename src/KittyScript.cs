@@ -18,11 +18,8 @@ public class KittyScript : MonoBehaviour
 	public float distRight;
 	public float distLeft;
 	private bool facingRight;
-	/// <summary>
-	/// Boxed Vector3, cast back when lerping; only valid after KittyMove assigns it.
-	/// </summary>
-	private object startPos;
-	private object nextPos;
+	private Vector3 startPos;
+	private Vector3 nextPos;
 	public float startTime;
 	public bool startMove;
 	public GameObject nextTile;
@@ -302,7 +299,7 @@ public class KittyScript : MonoBehaviour
 				// exactly the target.
 				float t = (Time.time - startTime) * 2f;
 				transform.position = Vector3.Lerp(
-					(Vector3)startPos,
+					startPos,
 					nextTile.transform.position,
 					t
 				);
