@@ -106,8 +106,4 @@ public class CatScript : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -28,9 +28,6 @@ public class FraidyScript : MonoBehaviour
 
 
 
-    /*
-    Function for Start
-    */
     public virtual void Start()
     {
 
@@ -42,9 +39,6 @@ public class FraidyScript : MonoBehaviour
 
 
 
-    /*
-    Function for OnTriggerStay2D
-    */
     public virtual void OnTriggerStay2D( Collider2D coll )
     {
         // Only happens if the tileObject is checking path values.
@@ -61,9 +55,6 @@ public class FraidyScript : MonoBehaviour
 
 
 
-    /*
-    Function for OnTriggerEnter2D
-    */
     public virtual void OnTriggerEnter2D( Collider2D coll )
     {
         // Only happens if the tileObject is checking path values.
@@ -78,9 +69,6 @@ public class FraidyScript : MonoBehaviour
 
 
 
-	/*
-	Function for FraidyMove
-	*/
 	public virtual void FraidyMove()
 	{
 
@@ -172,9 +160,6 @@ public class FraidyScript : MonoBehaviour
 
 
 
-	/*
-	Function for Update
-	*/
 	public virtual void Update()
 	{
 
@@ -374,16 +359,6 @@ public class FraidyScript : MonoBehaviour
 
 		}
 
-
-	}
-
-
-
-	/*
-	Main function
-	*/
-	public virtual void Main()
-	{
 
 	}
 

@@ -88,14 +88,4 @@ public class GameValues : MonoBehaviour
     [System.NonSerialized]
     static public string[] sound = { "ON/OFF Sound ( ♪ )", "LIGAR/DESLIGAR Som ( ♪ )", "オン/オフ サウンド( ♪ )", "ENCENDIDO/APAGADO Sonido ( ♪ )", "Klang EIN/AUS machen ( ♪ )" };
 
-
-
-	/*
-	Main function
-	*/
-	public virtual void Main()
-	{
-
-	}
-
 }

@@ -22,9 +22,6 @@ public class Instructions : MonoBehaviour
 
 
 
-    /*
-    Function for Start
-    */
     public virtual void Start()
     {
 
@@ -54,15 +51,5 @@ public class Instructions : MonoBehaviour
         if ( textValue == 8 ) { textDisplay.text = textH[GameValues.language]; }
 
     }
-
-
-
-    /*
-	Main function
-	*/
-	public virtual void Main()
-	{
-
-	}
 
 }

@@ -29,9 +29,6 @@ public class Iris : MonoBehaviour
 
 
 
-    /*
-    Function for Start
-    */
     public virtual void Start()
     {
 
@@ -114,9 +111,6 @@ public class Iris : MonoBehaviour
 
 
 
-    /*
-    Function for irisOpen
-    */
     public virtual void irisOpen()
     {
        
@@ -129,9 +123,6 @@ public class Iris : MonoBehaviour
 
 
 
-    /*
-    Function for irisClose
-    */
     public virtual void irisClose()
     {
         
@@ -143,9 +134,6 @@ public class Iris : MonoBehaviour
 
 
 
-    /*
-    Function for Update
-    */
     public virtual void Update()
     {
 
@@ -221,18 +209,6 @@ public class Iris : MonoBehaviour
             }
 
         }
-
-    }
-
-
-
-    /*
-    Main function
-    */
-    public virtual void Main()
-    {
-
-
 
     }
 

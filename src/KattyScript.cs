@@ -352,8 +352,4 @@ public class KattyScript : MonoBehaviour
 			GetComponent<KattyScript>().enabled = false;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -356,8 +356,4 @@ public class KittyScript : MonoBehaviour
 			GetComponent<KittyScript>().enabled = false;
 		}
 	}
-
-	public void Main()
-	{
-	}
 }

@@ -125,8 +125,4 @@ public class LazzyScript : MonoBehaviour
 			}
 		}
 	}
-
-	public void Main()
-	{
-	}
 }
