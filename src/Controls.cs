@@ -113,12 +113,12 @@ public class Controls : MonoBehaviour
                             // it back.
                             if (hit.collider.name == "ArrowRight" && mouseRight == false)
                             {
-                                mouse.transform.localScale = new Vector3((float)-1 * mouse.transform.localScale.x, mouse.transform.localScale.y, mouse.transform.localScale.z);
+                                mouse.transform.localScale = new Vector3(-1 * mouse.transform.localScale.x, mouse.transform.localScale.y, mouse.transform.localScale.z);
                                 mouseRight = true;
                             }
                             if (hit.collider.name == "ArrowLeft" && mouseRight == true)
                             {
-                                mouse.transform.localScale = new Vector3((float)-1 * mouse.transform.localScale.x, mouse.transform.localScale.y, mouse.transform.localScale.z);
+                                mouse.transform.localScale = new Vector3(-1 * mouse.transform.localScale.x, mouse.transform.localScale.y, mouse.transform.localScale.z);
                                 mouseRight = false;
                             }
                         }                            

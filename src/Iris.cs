@@ -137,7 +137,7 @@ public class Iris : MonoBehaviour
     public virtual void Update()
     {
 
-        float distCovered = new float();
+        float distCovered = 0;
 
         irisX = transform.position.x;
         irisY = transform.position.y;
